@@ -19,7 +19,7 @@ namespace Torvoza.Base
         private Torvoza.Controls.DevGridControl dgvBlackList;
         private Torvoza.Controls.DevGridView gvBlackList;
         private DevExpress.XtraEditors.PanelControl panelControl2;
-        private Report.Core.PageBar pageBar1;
+        private Torvoza.Controls.PageBar pageBar1;
         private FilterRGBlackList filterRGBlackList1;
         private DevExpress.XtraEditors.SimpleButton btnFind;
 
@@ -57,7 +57,7 @@ namespace Torvoza.Base
             this.barDockControl4 = new DevExpress.XtraBars.BarDockControl();
             this.panelControl1 = new DevExpress.XtraEditors.PanelControl();
             this.filterRGBlackList1 = new Torvoza.Base.FilterRGBlackList();
-            this.pageBar1 = new Torvoza.Report.Core.PageBar();
+            this.pageBar1 = new Torvoza.Controls.PageBar();
             this.panelControl2 = new DevExpress.XtraEditors.PanelControl();
             this.btnFind = new DevExpress.XtraEditors.SimpleButton();
             this.dgvBlackList = new Torvoza.Controls.DevGridControl();

@@ -3,10 +3,8 @@ using System.Drawing.Printing;
 using System.Data;
 using System.IO;
 using System.Windows.Forms;
-using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using Torvoza.Controls;
 using Torvoza.Common;
 using Torvoza.Core;
@@ -426,7 +424,7 @@ namespace Torvoza.Base
 
             // The data handler is attached before Initialize so that any load the page bar starts
             // during setup reaches pageBar1_GetData.
-            pageBar1.GetData += new Report.Core.PageBar.OnGetDataEventHander(pageBar1_GetData);
+            pageBar1.GetData += new Torvoza.Controls.PageBar.OnGetDataEventHander(pageBar1_GetData);
             pageBar1.Initialize();
 
             this.gvBlackList.OptionsBehavior.Editable = false;
