@@ -109,6 +109,12 @@ static class Ui
         return (DataTable)View(form).GridControl.DataSource;
     }
 
+    /// <summary>The text of a field of the grid's table row (by data index).</summary>
+    public static string Value(Form form, int row, string field)
+    {
+        return ConvertService.ConvertToString(Grid(form).Rows[row][field]);
+    }
+
     /// <summary>Clicks the toolbar button whose caption starts with the text.</summary>
     public static void Click(Form form, string caption)
     {
@@ -129,14 +135,29 @@ static class Ui
         Application.DoEvents();
     }
 
-    /// <summary>Types the text into the cell, as a user does, and leaves the editor open.</summary>
-    public static void Type(GridView view, int row, string field, string text)
+    /// <summary>Focuses the cell and opens its editor.</summary>
+    public static Control Edit(GridView view, int row, string field)
     {
         view.FocusedRowHandle = row;
         view.FocusedColumn = view.Columns[field];
         view.GridControl.BeginEdit(true);
-        view.GridControl.EditingControl.Text = text;
-        view.GridControl.NotifyCurrentCellDirty(true);
+        return view.GridControl.EditingControl;
+    }
+
+    /// <summary>Types the text into the cell, as a user does, and leaves the editor open.</summary>
+    public static void Type(GridView view, int row, string field, string text)
+    {
+        Edit(view, row, field).Text = text;
+    }
+
+    /// <summary>Answers the next picker: types the code into its filter box and presses OK.</summary>
+    public static void Pick(string code)
+    {
+        Answer(delegate (Form picker)
+        {
+            Control<TextBox>(picker, "txtFilter").Text = code;
+            Control<Button>(picker, "btnOK").PerformClick();
+        });
     }
 
     /// <summary>Presses a key in the grid.</summary>
