@@ -7,7 +7,7 @@ pg_lsclusters -h | grep -q online || pg_ctlcluster 15 main start
 query() { runuser -u postgres -- psql -tAc "$1"; }
 [ "$(query "SELECT 1 FROM pg_roles WHERE rolname = 'torvoza'")" = 1 ] || query "CREATE ROLE torvoza LOGIN PASSWORD 'torvoza'"
 [ "$(query "SELECT 1 FROM pg_database WHERE datname = 'torvoza'")" = 1 ] || query "CREATE DATABASE torvoza OWNER torvoza"
-export PGPASSWORD=torvoza
+export PGPASSWORD=torvoza PGOPTIONS='-c client_min_messages=warning'
 psql -h localhost -U torvoza -d torvoza -q -v ON_ERROR_STOP=1 -f schema.sql
 if [ "${1:-}" = --sample ]; then
   psql -h localhost -U torvoza -d torvoza -q -v ON_ERROR_STOP=1 -f sample.sql

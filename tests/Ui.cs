@@ -160,6 +160,14 @@ static class Ui
         });
     }
 
+    /// <summary>Right-clicks the grid.</summary>
+    public static void RightClick(GridView view)
+    {
+        typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance)
+            .Invoke(view.GridControl, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0) });
+        Application.DoEvents();
+    }
+
     /// <summary>Presses a key in the grid.</summary>
     public static void Key(GridView view, Keys key)
     {
@@ -179,5 +187,10 @@ static class Store
     public static int Count(string sql)
     {
         return Convert.ToInt32(DbHelper.Scalar(sql));
+    }
+
+    public static string Scalar(string sql)
+    {
+        return ConvertService.ConvertToString(DbHelper.Scalar(sql));
     }
 }
