@@ -1,5 +1,7 @@
--- Sample master data for the example host's user U001: rights to channels C001-C003 (not C004) and to brands
+-- Sample data for the example host (it replaces what the store holds); its user U001 has rights to channels C001-C003 (not C004) and to brands
 -- B1 and B2 (not B3); size XL of G1001 in colour 01, inner length 30 is cancelled.
+TRUNCATE customer, goods, color, goods_color, goods_long, sizes, goods_size_cancel, user_customer, user_brand,
+    rg_blacklist, rg_blacklist_size, operate_log CASCADE;
 INSERT INTO customer VALUES ('C001', '北京王府井店', '北京王府井专卖店'), ('C002', '上海南京路店', '上海南京路专卖店'),
     ('C003', '广州天河店', '广州天河城专柜'), ('C004', '深圳华强店', '深圳华强北专卖店') ON CONFLICT DO NOTHING;
 INSERT INTO goods VALUES ('G1001', '男士休闲裤', 'NSXXK', 'B1', 'S1'), ('G1002', '女士牛仔裤', 'NSNZK', 'B1', 'S1'),

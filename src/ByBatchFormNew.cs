@@ -32,8 +32,17 @@ namespace Torvoza.Base
             grid.Dock = DockStyle.Bottom;
             grid.Height = 280;
             grid.AllowUserToAddRows = false;
+            grid.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
             Button btnList = new Button { Name = "btnList", Text = "列出尺码", AutoSize = true };
             btnList.Click += delegate { ListRows(); };
+            grid.DataBindingComplete += delegate
+            {
+                for (int i = 0; i < Fields.Length; i++)
+                {
+                    grid.Columns[Fields[i]].HeaderText = Captions[i];
+                    grid.Columns[Fields[i]].ReadOnly = Fields[i] != "Selected";
+                }
+            };
             buttons.Controls.Add(btnList);
             Controls.Add(grid);
             Controls.SetChildIndex(grid, 1);
@@ -48,11 +57,6 @@ namespace Torvoza.Base
             DataTable rows = DbHelper.Query(ExpandSql, Codes(data.Tables["Customer"]), Codes(data.Tables["Goods"]));
             ResultData = GenericCommon.GetDataTableDataSet(rows);
             grid.DataSource = rows;
-            for (int i = 0; i < Fields.Length; i++)
-            {
-                grid.Columns[Fields[i]].HeaderText = Captions[i];
-                grid.Columns[Fields[i]].ReadOnly = Fields[i] != "Selected";
-            }
         }
 
         static string[] Codes(DataTable table)
