@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using Torvoza.Core;
 
 namespace Torvoza.Fgs.Agent
@@ -57,9 +58,19 @@ namespace Torvoza.Fgs.Agent
             return DbHelper.Query(sql, args.ToArray());
         }
 
-        internal static KeyValuePair<string, object[]> Statement(string sql, params object[] args)
+        /// <summary>Stores the changed rows in one transaction: changed and deleted rows are removed by the original
+        /// values of the key fields, added and changed rows inserted with their keys and remark.</summary>
+        internal static void Save(DataSet changes, string delete, string insert, params string[] keys)
         {
-            return new KeyValuePair<string, object[]>(sql, args);
+            List<KeyValuePair<string, object[]>> statements = new List<KeyValuePair<string, object[]>>();
+            foreach (DataRow row in changes.Tables[0].Rows)
+            {
+                if (row.RowState != DataRowState.Added)
+                    statements.Add(new KeyValuePair<string, object[]>(delete, Array.ConvertAll(keys, key => row[key, DataRowVersion.Original])));
+                if (row.RowState != DataRowState.Deleted)
+                    statements.Add(new KeyValuePair<string, object[]>(insert, Array.ConvertAll(keys, key => row[key]).Concat(new[] { row["Remark"] }).ToArray()));
+            }
+            DbHelper.Execute(statements);
         }
     }
 
@@ -86,20 +97,10 @@ namespace Torvoza.Fgs.Agent
             return Convert.ToInt64(DbHelper.Scalar("SELECT count(*) FROM rg_blacklist WHERE customer_id = @p0 AND goods_no = @p1", customerId, goodsNo)) > 0;
         }
 
-        /// <summary>Stores the changed rows in one transaction: changed and deleted rows are removed by their original
-        /// keys, added and changed rows inserted; a pair already stored is kept once.</summary>
+        /// <summary>Stores the changed rows by their original keys in one transaction; a pair already stored is kept once.</summary>
         public static void SaveData(DataSet changes)
         {
-            List<KeyValuePair<string, object[]>> statements = new List<KeyValuePair<string, object[]>>();
-            foreach (DataRow row in changes.Tables[0].Rows)
-            {
-                if (row.RowState != DataRowState.Added)
-                    statements.Add(BlackListQuery.Statement("DELETE FROM rg_blacklist WHERE customer_id = @p0 AND goods_no = @p1",
-                        row["Customer_ID", DataRowVersion.Original], row["Goods_No", DataRowVersion.Original]));
-                if (row.RowState != DataRowState.Deleted)
-                    statements.Add(BlackListQuery.Statement(Insert, row["Customer_ID"], row["Goods_No"], row["Remark"]));
-            }
-            DbHelper.Execute(statements);
+            BlackListQuery.Save(changes, "DELETE FROM rg_blacklist WHERE customer_id = @p0 AND goods_no = @p1", Insert, "Customer_ID", "Goods_No");
         }
 
         /// <summary>Stores every pair of a channel of table Customer and goods of table Goods; stored pairs are skipped.</summary>
@@ -108,7 +109,7 @@ namespace Torvoza.Fgs.Agent
             List<KeyValuePair<string, object[]>> statements = new List<KeyValuePair<string, object[]>>();
             foreach (DataRow customer in data.Tables["Customer"].Rows)
                 foreach (DataRow goods in data.Tables["Goods"].Rows)
-                    statements.Add(BlackListQuery.Statement(Insert, customer["Customer_ID"], goods["Goods_No"], "非退货货品"));
+                    statements.Add(new KeyValuePair<string, object[]>(Insert, new[] { customer["Customer_ID"], goods["Goods_No"], "非退货货品" }));
             DbHelper.Execute(statements);
         }
     }
@@ -137,18 +138,9 @@ namespace Torvoza.Fgs.Agent
         /// <summary>Stores the changed rows as RGBlackList.SaveData does, by the five keys.</summary>
         public static void SaveData(DataSet changes)
         {
-            List<KeyValuePair<string, object[]>> statements = new List<KeyValuePair<string, object[]>>();
-            foreach (DataRow row in changes.Tables[0].Rows)
-            {
-                if (row.RowState != DataRowState.Added)
-                    statements.Add(BlackListQuery.Statement(
-                        "DELETE FROM rg_blacklist_size WHERE customer_id = @p0 AND goods_no = @p1 AND color_id = @p2 AND long_no = @p3 AND size_no = @p4",
-                        row["Customer_ID", DataRowVersion.Original], row["Goods_No", DataRowVersion.Original], row["ColorID", DataRowVersion.Original],
-                        row["Long", DataRowVersion.Original], row["Size", DataRowVersion.Original]));
-                if (row.RowState != DataRowState.Deleted)
-                    statements.Add(BlackListQuery.Statement(Insert, row["Customer_ID"], row["Goods_No"], row["ColorID"], row["Long"], row["Size"], row["Remark"]));
-            }
-            DbHelper.Execute(statements);
+            BlackListQuery.Save(changes,
+                "DELETE FROM rg_blacklist_size WHERE customer_id = @p0 AND goods_no = @p1 AND color_id = @p2 AND long_no = @p3 AND size_no = @p4",
+                Insert, "Customer_ID", "Goods_No", "ColorID", "Long", "Size");
         }
 
         /// <summary>Stores the rows of the first table whose Selected is ticked; stored rows are skipped.</summary>
@@ -157,7 +149,7 @@ namespace Torvoza.Fgs.Agent
             List<KeyValuePair<string, object[]>> statements = new List<KeyValuePair<string, object[]>>();
             foreach (DataRow row in data.Tables[0].Rows)
                 if (ConvertService.ConvertToBool(row["Selected"]))
-                    statements.Add(BlackListQuery.Statement(Insert, row["Customer_ID"], row["Goods_No"], row["ColorID"], row["Long"], row["Size"], "非退货货品"));
+                    statements.Add(new KeyValuePair<string, object[]>(Insert, new[] { row["Customer_ID"], row["Goods_No"], row["ColorID"], row["Long"], row["Size"], "非退货货品" }));
             DbHelper.Execute(statements);
         }
     }
