@@ -92,7 +92,7 @@ namespace Torvoza.Base
             SaveFileDialog saveFileDialog = new SaveFileDialog();
             // The default file name is the module name followed by the current time, for example
             // 退货黑名单_20240101093015.xls.
-            saveFileDialog.FileName = string.Format("{0}_{1}.xls", ModuleName, System.DateTime.Now.ToString("yyyyMMddhhmmss"));
+            saveFileDialog.FileName = string.Format("{0}_{1}.xls", ModuleName, System.DateTime.Now.ToString("yyyyMMddHHmmss"));
             saveFileDialog.DefaultExt = "xls";
             saveFileDialog.Filter = "Excel files (*.xls)|*.xls|All files (*.*)|*.*";
 

@@ -141,7 +141,7 @@ namespace Torvoza.Base
             SaveFileDialog saveFile = new SaveFileDialog();
             // The default file name carries the local time so repeated exports do not overwrite
             // each other.
-            saveFile.FileName = string.Format("{0}_{1}.xls", "退货黑名单(按尺码)", DateTime.Now.ToString("yyyyMMddhhmmss"));
+            saveFile.FileName = string.Format("{0}_{1}.xls", "退货黑名单(按尺码)", DateTime.Now.ToString("yyyyMMddHHmmss"));
             saveFile.DefaultExt = "xls";
             saveFile.Filter = "Excel files (*.xls)|*.xls|All files (*.*)|*.*";
 
