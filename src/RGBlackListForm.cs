@@ -475,6 +475,7 @@ namespace Torvoza.Base
                                     //店铺编号和货号已存在
                                     BusinessCommon.ShowMessage(LanguageManager.GetLanguage(string.Empty, string.Empty, "该店铺编号和货号已存在，请重新选择！"), string.Empty);
                                     // On a duplicate pair the cell is left unchanged.
+                                    frmSelect.Dispose();
                                     return;
                                 }
                             }
@@ -482,7 +483,7 @@ namespace Torvoza.Base
                             this.gvBlackList.SetRowCellValue(this.gvBlackList.FocusedRowHandle, "Customer_ID", ConvertService.ConvertToString(dr["Customer_ID"]));
                             this.gvBlackList.SetRowCellValue(this.gvBlackList.FocusedRowHandle, "Abbrev", ConvertService.ConvertToString(dr["Abbrev"]));
                         }
-                        frmSelect.Close();
+                        frmSelect.Dispose();
                     }
                 }
                 if (this.gvBlackList.FocusedColumn.FieldName == "Goods_No")
@@ -511,13 +512,14 @@ namespace Torvoza.Base
                                 {
                                     //店铺编号和货号已存在
                                     BusinessCommon.ShowMessage(LanguageManager.GetLanguage(string.Empty, string.Empty, "该店铺编号和货号已存在，请重新选择！"), string.Empty);
+                                    frm.Dispose();
                                     return;
                                 }
                             }
                             this.gvBlackList.SetRowCellValue(this.gvBlackList.FocusedRowHandle, "Goods_No", ConvertService.ConvertToString(dr["GoodsID"]));
                             this.gvBlackList.SetRowCellValue(this.gvBlackList.FocusedRowHandle, "Goods_Name", ConvertService.ConvertToString(dr["GoodsName"]));
                         }
-                        frm.Close();
+                        frm.Dispose();
                     }
                 }
             }
@@ -532,7 +534,8 @@ namespace Torvoza.Base
             if (GenericCommon.IsHasRow(dtMain))
             {
                 foreach (DataRow dr in dtMain.Rows)
-                    dr["Select"] = true;
+                    if (dr.RowState != DataRowState.Deleted)
+                        dr["Select"] = true;
             }
         }
 
@@ -546,7 +549,9 @@ namespace Torvoza.Base
             if (GenericCommon.IsHasRow(dtMain))
             {
                 foreach (DataRow dr in dtMain.Rows)
-                    if (ConvertService.ConvertToBool(dr["Select"]))
+                    if (dr.RowState == DataRowState.Deleted)
+                        continue;
+                    else if (ConvertService.ConvertToBool(dr["Select"]))
                         dr["Select"] = false;
                     else
                         dr["Select"] = true;
@@ -563,7 +568,8 @@ namespace Torvoza.Base
             if (GenericCommon.IsHasRow(dtMain))
             {
                 foreach (DataRow dr in dtMain.Rows)
-                    dr["Select"] = false;
+                    if (dr.RowState != DataRowState.Deleted)
+                        dr["Select"] = false;
             }
         }
 

@@ -760,7 +760,7 @@ namespace Torvoza.Base
                             gvBlackList.SetRowCellValue(gvBlackList.FocusedRowHandle, "Customer_ID", ConvertService.ConvertToString(drShop["Customer_ID"]));
                             gvBlackList.SetRowCellValue(gvBlackList.FocusedRowHandle, "Abbrev", ConvertService.ConvertToString(drShop["Abbrev"]));
                         }
-                        sf.Close();
+                        sf.Dispose();
                     }
                 }
                 if (gvBlackList.FocusedColumn.FieldName == "Goods_No")
@@ -780,7 +780,7 @@ namespace Torvoza.Base
                             // those goods, since they depend on the goods number.
                             InitEditors(ConvertService.ConvertToString(drGoods["GoodsID"]));
                         }
-                        sf.Close();
+                        sf.Dispose();
                     }
                 }
             }
@@ -794,6 +794,8 @@ namespace Torvoza.Base
             {
                 foreach (DataRow dr in dt.Rows)
                 {
+                    if (dr.RowState == DataRowState.Deleted)
+                        continue;
                     dr["Select"] = true;
                 }
             }
@@ -807,6 +809,8 @@ namespace Torvoza.Base
             {
                 foreach (DataRow dr in dt.Rows)
                 {
+                    if (dr.RowState == DataRowState.Deleted)
+                        continue;
                     if (ConvertService.ConvertToBool(dr["Select"]))
                         dr["Select"] = false;
                     else
@@ -823,6 +827,8 @@ namespace Torvoza.Base
             {
                 foreach (DataRow dr in dt.Rows)
                 {
+                    if (dr.RowState == DataRowState.Deleted)
+                        continue;
                     dr["Select"] = false;
                 }
             }

@@ -112,6 +112,8 @@ public class SaveTests
             Ui.Key(view, Keys.Space);
             Ui.Click(form, "删除");
             Assert.Equal(1, view.RowCount);
+            Ui.RightClick(view);
+            Ui.Field<ContextMenuStrip>(Ui.Field<object>(form, "popupMenu1"), "menu").Items[0].PerformClick();
             Ui.Click(form, "保存");
             Assert.Equal("C1G2:", Store.Scalar(Stored));
         });
@@ -133,7 +135,7 @@ public class SaveTests
             Ui.RightClick(view);
             ToolStripItemCollection items = Ui.Field<ContextMenuStrip>(popup, "menu").Items;
             Assert.Equal(new[] { "全选", "反选", "清空" }, items.Cast<ToolStripItem>().Select(i => i.Text));
-            string Ticks() => string.Join("", Ui.Grid(form).Rows.Cast<System.Data.DataRow>().Select(r => (bool)r["Select"] ? "1" : "0"));
+            string Ticks() => string.Join("", Ui.Grid(form).Rows.Cast<System.Data.DataRow>().Where(r => r.RowState != System.Data.DataRowState.Deleted).Select(r => (bool)r["Select"] ? "1" : "0"));
             items[0].PerformClick();
             Assert.Equal("11", Ticks());
             Ui.Grid(form).Rows[0]["Select"] = false;
@@ -141,6 +143,14 @@ public class SaveTests
             Assert.Equal("10", Ticks());
             items[2].PerformClick();
             Assert.Equal("00", Ticks());
+            Ui.Grid(form).Rows[0]["Select"] = true;
+            Ui.Click(form, "删除");
+            items[0].PerformClick();
+            Assert.Equal("1", Ticks());
+            items[1].PerformClick();
+            Assert.Equal("0", Ticks());
+            items[2].PerformClick();
+            Assert.Equal("0", Ticks());
         });
     }
 }
