@@ -1,9 +1,10 @@
 #!/usr/bin/env bash
-# Sets up the store: starts PostgreSQL when it is down, creates the role and database torvoza (password torvoza)
-# when missing and loads the schema; with --sample it loads the sample data too.
+# Sets up the store: starts PostgreSQL when it is down (dropping the socket lock that a server killed without
+# cleanup leaves, whose PID may since belong to another process), creates the role and database torvoza
+# (password torvoza) when missing and loads the schema; with --sample it loads the sample data too.
 set -eu
 cd "$(dirname "$0")"
-pg_lsclusters -h | grep -q online || pg_ctlcluster 15 main start
+pg_lsclusters -h | grep -q online || { rm -f /var/run/postgresql/.s.PGSQL.5432.lock; pg_ctlcluster 15 main start; }
 query() { runuser -u postgres -- psql -tAc "$1"; }
 [ "$(query "SELECT 1 FROM pg_roles WHERE rolname = 'torvoza'")" = 1 ] || query "CREATE ROLE torvoza LOGIN PASSWORD 'torvoza'"
 [ "$(query "SELECT 1 FROM pg_database WHERE datname = 'torvoza'")" = 1 ] || query "CREATE DATABASE torvoza OWNER torvoza"
