@@ -228,7 +228,7 @@ namespace Torvoza.Base
                     DataRow drOut = _dsMain.Tables[0].NewRow();
                     drOut["Customer_ID"] = dr["Customer_ID"];
                     drOut["Abbrev"] = dr["Abbrev"];
-                    drOut["Goods_No"] = dr["Goods_No"]; ;
+                    drOut["Goods_No"] = dr["Goods_No"];
                     drOut["Goods_Name"] = dr["Goods_Name"];
                     drOut["ColorID"] = dr["ColorID"]; 
                     drOut["Color"] = dr["Color"];
@@ -473,7 +473,7 @@ namespace Torvoza.Base
                 if (count != -1)
                 {
                     BusinessCommon.ShowMessage(LanguageManager.GetLanguage(
-                        "", "", "渠道编号、货号、颜色、内长、尺码存在重复行" + ConvertService.ConvertToInt(count + 1).ToString() + "，请检查！"), "");
+                        "", "", "渠道编号、货号、颜色、内长、尺码存在重复行" + (count + 1).ToString() + "，请检查！"), "");
                     e.Valid = false;
                     e.ErrorText = "渠道编号、货号、颜色、内长、尺码不能重复，请检查！";
                 }
@@ -510,10 +510,8 @@ namespace Torvoza.Base
         /// <summary>
         /// 货号、颜色、内长、尺码的初始模板
         /// </summary>
-        private void InitEditors(string value)
+        private void InitEditors(string goodsno)
         {
-            string goodsno = value;
-
             ricbColor = new RepositoryItemComboBox();
             dictionary.GetDictColor(ricbColor, goodsno);
             ricbColor.SelectedIndexChanged += new EventHandler(ricbColor_SelectedIndexChanged);

@@ -18,11 +18,6 @@ namespace Torvoza.Core
         {
             return value != null && value != DBNull.Value && Convert.ToBoolean(value);
         }
-
-        public static int ConvertToInt(object value)
-        {
-            return value == null || value == DBNull.Value ? 0 : Convert.ToInt32(value);
-        }
     }
 
     /// <summary>Collects the conditions of a query: field name (as in the result table) and value.</summary>
