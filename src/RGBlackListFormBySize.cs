@@ -460,7 +460,7 @@ namespace Torvoza.Base
             string Size = ConvertService.ConvertToString(gvBlackList.GetFocusedRowCellValue("Size"));
             // Returns the data index of another row with the same five key values, or -1 when
             // there is none.
-            int count = GenericCommon.GridViewCheckRecordExist(
+            int index = GenericCommon.GridViewCheckRecordExist(
                            new string[] { "Customer_ID", "Goods_No", "ColorID", "Long", "Size" },
                            new object[] { Customer_ID, Goods_No, ColorID,Long,Size },
                            gvBlackList);
@@ -470,10 +470,10 @@ namespace Torvoza.Base
             if (!string.IsNullOrEmpty(Customer_ID) || !string.IsNullOrEmpty(Goods_No) || !string.IsNullOrEmpty(ColorID)
                 || !string.IsNullOrEmpty(Long) || !string.IsNullOrEmpty(Size))
             {
-                if (count != -1)
+                if (index != -1)
                 {
                     BusinessCommon.ShowMessage(LanguageManager.GetLanguage(
-                        "", "", "渠道编号、货号、颜色、内长、尺码存在重复行" + (count + 1).ToString() + "，请检查！"), "");
+                        "", "", "渠道编号、货号、颜色、内长、尺码存在重复行" + (index + 1).ToString() + "，请检查！"), "");
                     e.Valid = false;
                     e.ErrorText = "渠道编号、货号、颜色、内长、尺码不能重复，请检查！";
                 }
@@ -567,9 +567,9 @@ namespace Torvoza.Base
             // Colour items read "ID：name" with a full-width colon. Only the ID is written to the
             // cell; "A1：Black" stores "A1". The name goes into the Color column.
             string result = gvBlackList.EditingValue.ToString().Trim();
-            string[] length = result.Split('：');
+            string[] colorParts = result.Split('：');
 
-            string colorID = length[0];
+            string colorID = colorParts[0];
             gvBlackList.EditingValue = colorID;
 
             string colorName=GetColorNameByID(colorID);
