@@ -122,7 +122,7 @@ namespace Torvoza.Base
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Asterisk);
                 btnFind_Click(null, null);
-                BusinessCommon.RecordOperateLogData(0, FileName, ModuleName, "批量生成黑名单", "", "");
+                BusinessCommon.RecordOperateLogData((short)OperateUserAction.FunctionAction, FileName, ModuleName, "批量生成黑名单", "", "");
             }
         }
 
@@ -330,7 +330,7 @@ namespace Torvoza.Base
 
             this.CurrentEditStatus = EditStatus.List;
             SetControlStatus(this.CurrentEditStatus);
-            BusinessCommon.RecordOperateLogData(0, FileName, ModuleName, "保存", "", "");
+            BusinessCommon.RecordOperateLogData((short)OperateUserAction.FunctionAction, FileName, ModuleName, "保存", "", "");
         }
 
         /// <summary>
